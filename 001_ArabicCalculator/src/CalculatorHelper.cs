@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+
+namespace ArabicCalculator
+{
+    public static class CalculatorHelper
+    {
+        /// <summary>
+        /// Returns 0 with a message in dexception when the operation fails; an unknown operator
+        /// returns 0 with an empty message.
+        /// </summary>
+        public static decimal Calculate(decimal value1, decimal value2, string mathOperator, out string dexception)
+        {
+            decimal result = 0;
+            dexception = "";
+
+            try
+            {
+                switch (mathOperator)
+                {
+                    case "÷":
+                        result = value1 / value2;
+                        break;
+
+                    case "×":
+                        result = value1 * value2;
+                        break;
+
+                    case "+":
+                        result = value1 + value2;
+                        break;
+
+                    case "-":
+                        result = value1 - value2;
+                        break;
+                }
+            }
+            catch (DivideByZeroException) {
+                dexception = "العالم كله💫";
+                return 0;
+            }
+
+            catch (OverflowException)
+            {
+                dexception = "أبقيها بسيطة ";
+                return 0;
+            }
+            catch
+            {
+                dexception = "لا أعرف ما حدث";
+                return 0;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Appends to a comma-separated list; an empty or null table gets no leading comma.
+        /// </summary>
+        public static string Insert(string newItem, string table)
+        {
+            var separator = ",";
+
+            if (string.IsNullOrEmpty(table))
+            {
+                separator = "";
+            }
+
+            table += separator + newItem;
+            return table;
+        }
+
+        public static string InsertDate(string newDate, string tableOfDates, int datesLength = 2)
+        {
+            // Only today's date is compared, not newDate, so a caller passing another date may
+            // still see it added.
+            var splitedDate = tableOfDates.Split(',');
+            var datesCount = splitedDate.Length;
+
+            if (splitedDate.Where(x => x == DateTimeNow()).Count() == 0)
+            {
+                tableOfDates = Insert(newDate, tableOfDates);
+            }
+            else if (datesCount == datesLength)
+            {
+                RemoveFirstItem(tableOfDates);
+            }
+
+            return tableOfDates;
+        }
+
+        /// <summary>
+        /// Month-first fixed format, so stored dates compare as plain strings.
+        /// </summary>
+        public static string DateTimeNow()
+        {
+            return DateTime.Now.ToString("MM/dd/yyyy");
+        }
+
+        public static string GetLastView(string tableOfDates)
+        {
+            // The first entry is the oldest, since new dates are appended at the end.
+            return tableOfDates.Split(',')[0];
+        }
+
+        public static string RemoveFirstItem(string tableOfItems)
+        {
+            var splitedItems = tableOfItems.Split(',');
+            return string.Join(",", splitedItems.Skip(1));
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Essentials;
+
+namespace ArabicCalculator.Services
+{
+    /// <summary>
+    /// Platform service; the colour is given as hex or as a Forms colour, together with the current
+    /// theme.
+    /// </summary>
+    public interface IStatusBar
+    {
+        void SetColor(string hexColor , AppTheme oSAppTheme);
+        void SetColor(Xamarin.Forms.Color Color, AppTheme oSAppTheme);
+    }
+}

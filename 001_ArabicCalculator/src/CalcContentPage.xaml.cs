@@ -1,9 +1,7 @@
 using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Plugin.MtAdmob;
 using Plugin.StoreReview;
 
 namespace ArabicCalculator

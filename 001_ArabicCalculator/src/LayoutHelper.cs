@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Essentials;
-using Plugin.MtAdmob;
 
 namespace ArabicCalculator
 {

@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using AndroidX.AppCompat.App;
 using Android.OS;
-using Android.Util;
 using System.Threading.Tasks;
 
 namespace ArabicCalculator.Droid

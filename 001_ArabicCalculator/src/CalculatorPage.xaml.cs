@@ -33,6 +33,7 @@ namespace ArabicCalculator
             // Runs through OnClear so the state starts at 0 rather than at the field's initial 1.
             OnClear(this, null);
             ConvertButtonsToArabic(grid_calc);
+            ShowMemory(AppPreferences.ShowMemory);
             // Ad setup and preference tracking run off the UI thread, so page construction does
             // not wait on them.
             Task.Run(() =>
@@ -184,6 +185,7 @@ namespace ArabicCalculator
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            _ = LoadIntroAsync();
             await CheckIfNewerVersion();
         }
 
@@ -621,6 +623,13 @@ namespace ArabicCalculator
         {
             if (resultText.Text.Length >= 15 && CurrentState > 0) return;
 
+            if (CurrentStateIsOperator)
+            {
+                ActivateCurentState(true);
+                resultText.Text = $"{"0"}{DecSeperator}";
+                return;
+            }
+
             if (!resultText.Text.Contains(DecSeperator) && !CurrentStateIsEqual)
             {
                 if (BoardIsEmpty)
@@ -635,12 +644,6 @@ namespace ArabicCalculator
                 OnClear(sender, e);
                 resultText.Text = $"{0}{DecSeperator}";
                 return;
-            }
-
-            if (CurrentStateIsOperator)
-            {
-                ActivateCurentState(true);
-                resultText.Text = $"{"0"}{DecSeperator}";
             }
         }
 
@@ -786,6 +789,7 @@ namespace ArabicCalculator
         private void ShowMemory(bool show = true)
         {
             AppPreferences.ShowMemory = show;
+            MemoryGrid.IsVisible = show;
         }
     }
 }

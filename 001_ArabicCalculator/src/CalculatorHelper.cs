@@ -72,18 +72,18 @@ namespace ArabicCalculator
 
         public static string InsertDate(string newDate, string tableOfDates, int datesLength = 2)
         {
-            // Only today's date is compared, not newDate, so a caller passing another date may
-            // still see it added.
+            // newDate is added only when it is not in the list yet; a full list that already
+            // holds it drops its first, oldest entry.
             var splitedDate = tableOfDates.Split(',');
             var datesCount = splitedDate.Length;
 
-            if (splitedDate.Where(x => x == DateTimeNow()).Count() == 0)
+            if (splitedDate.Where(x => x == newDate).Count() == 0)
             {
                 tableOfDates = Insert(newDate, tableOfDates);
             }
             else if (datesCount == datesLength)
             {
-                RemoveFirstItem(tableOfDates);
+                tableOfDates = RemoveFirstItem(tableOfDates);
             }
 
             return tableOfDates;

@@ -15,12 +15,9 @@ namespace ArabicCalculator.Common.Converters
             return !((bool)value);
         }
 
-        /// <summary>
-        /// Returns the value unchanged, without inverting it.
-        /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value;
+            return !((bool)value);
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace ArabicCalculator.Tests
 
             Tap("1", "2", "+", "3", "btnDecimal", "5", "=");
             Assert.Equal("١٥,٥", Result);
-            Assert.Contains("١٢", Find<Label>("lblCalcStatus").Text);
+            Assert.Equal("١٢ + ٣,٥", Read("lblCalcStatus"));
             Tap("btnClear", "1", "2", "+", "btnDecimal", "5", "=");
             Assert.Equal("١٢,٥", Result);
             Tap("btnClear", "2", "×", "3", "-", "4", "=");
@@ -125,6 +125,7 @@ namespace ArabicCalculator.Tests
             Tap("btnStars", "نعم");
             Assert.Equal(1, AppPreferences.CalcRate);
             Assert.Contains("Store: review page of com.welmeria.arabiccalculator opened", Log.ToString());
+            Assert.Contains("Firebase Analytics: Calculator RatingClick=1", Log.ToString());
 
             Phone.Run("menu تقييم التطبيق");
             Tap("Learn more");
@@ -140,6 +141,7 @@ namespace ArabicCalculator.Tests
             Tap("btnShare");
             Assert.Contains("Share: مشاركة التطبيق https://play.google.com/store/apps/details?id=com.welmeria.arabiccalculator", Log.ToString());
             Assert.Equal(1, AppPreferences.CalcShare);
+            Assert.Contains("Firebase Analytics: Calculator ShareClick=1", Log.ToString());
         }
 
         [Fact]

@@ -37,10 +37,12 @@ namespace ArabicCalculator.Tests
 
         public static T Find<T>(string name) => Screen.Page.FindByName<T>(name);
 
+        public static string Result => Read("lblResultArabic");
+
         /// <summary>
-        /// The result as read, without the marks that keep its digits left to right.
+        /// A label's text as read, without the marks that keep its digits left to right.
         /// </summary>
-        public static string Result => Find<Label>("lblResultArabic").Text.Replace("\u202A", "").Replace("\u202C", "");
+        public static string Read(string label) => Find<Label>(label).Text.Replace("\u202A", "").Replace("\u202C", "");
 
         public static string Memory => Find<Label>("lblMemoryValueAR").Text;
     }

@@ -165,7 +165,6 @@ namespace ArabicCalculator.Tests
             Tap("تحديث");
             Assert.Contains("Store: listing of com.welmeria.arabiccalculator opened", Log.ToString());
 
-            Start(args: new[] { "--store-version", "1.0" });
             Start(storeUrl: "http://127.0.0.1:1/");
             Phone.Run("wait 1000");
             Assert.DoesNotContain("Snackbar:", Log.ToString());

@@ -41,6 +41,8 @@ namespace ArabicCalculator.Tests
             Assert.Equal("  العالم كله💫", Result);
             Tap("9", "÷", "4", "=");
             Assert.Equal("٢,٢٥", Result);
+            Tap("1", "÷", "1", "0", "0", "0", "0", "0", "0", "=");
+            Assert.Equal("٠,٠٠٠٠٠١", Result);
         }
 
         [Fact]

@@ -34,12 +34,12 @@ namespace ArabicCalculator
             OnClear(this, null);
             ConvertButtonsToArabic(grid_calc);
             ShowMemory(AppPreferences.ShowMemory);
-            // Ad setup and preference tracking run off the UI thread, so page construction does
-            // not wait on them.
+            // Ad setup runs off the UI thread, so page construction does not wait on it; preference
+            // tracking sets a label, so it is handed back to the UI thread.
             Task.Run(() =>
             {
                 SetupAdmob();
-                InitPreferences();
+                Device.BeginInvokeOnMainThread(InitPreferences);
             });
         }
 

@@ -41,7 +41,7 @@ namespace ArabicCalculator
 
         public static double FontSizeCanFit(double containerWidthSize, float fontSize, string text)
         {
-            var fontSizetoTest = 22;
+            var fontSizetoTest = fontSize;
 
             if (fontSizetoTest > containerWidthSize)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 namespace ArabicCalculator
 {
     public static class NumeralHelper
@@ -61,13 +62,14 @@ namespace ArabicCalculator
             if (removeZeroDecimals)
             {
                 // G29 drops trailing zeros kept by decimal scale, e.g. 2.500 becomes "2.5", so the
-                // later decimal count sees 1 digit instead of 3.
+                // later decimal count sees 1 digit instead of 3. Below 0.0001 it writes an exponent,
+                // e.g. "1E-06", so the parse takes the float style.
                 var newNumber = string.Format("{0:G29}", number);
                 if (number < 0)
                 {
-                    return FormatToMaxDecimals(decimal.Parse(FormatNegativeNumber(newNumber)), decSeperator, 10);
+                    return FormatToMaxDecimals(decimal.Parse(FormatNegativeNumber(newNumber), NumberStyles.Float), decSeperator, 10);
                 }
-                return FormatToMaxDecimals(decimal.Parse(newNumber), decSeperator, 10);
+                return FormatToMaxDecimals(decimal.Parse(newNumber, NumberStyles.Float), decSeperator, 10);
             }
             return FormatToMaxDecimals(number, decSeperator, 10);
         }

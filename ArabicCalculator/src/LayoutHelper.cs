@@ -41,9 +41,7 @@ namespace ArabicCalculator
 
         public static double FontSizeCanFit(double containerWidthSize, float fontSize, string text)
         {
-            var fontSizetoTest = fontSize;
-
-            if (fontSizetoTest > containerWidthSize)
+            if (fontSize > containerWidthSize)
             {
                 fontSize = fontSize - 1;
                 return FontSizeCanFit(containerWidthSize, fontSize, text);

@@ -35,29 +35,27 @@ namespace ArabicCalculator
         public static string FormatNegativeNumber(this string input, bool includeparentheses = false)
         {
             var resultnumber = input;
-            if (input.Contains("-") & includeparentheses)
+            if (input.Contains("-") && includeparentheses)
             {
                 resultnumber = string.Format("({0})", input);
             }
             return resultnumber;
         }
 
-        public static string FormatToMaxDecimals(this decimal number, string decSeperator, int maxdecimal = 10)
+        public static string FormatToMaxDecimals(this decimal number, string decSeparator, int maxdecimal = 10)
         {
             var sNumber = number.ToString();
-            var decimals = 0;
-
             // A negative number's string starts with "-", which is not a digit, so decimals are
-            // counted only from the part after the separator; the count is capped at 10 to match
-            // the n10 limit, e.g. "1.2345" gives n4 and shows "1.2345".
-            decimals = sNumber.Contains(decSeperator) ? sNumber.Split(decSeperator)[1].Length : 0;
+            // counted only from the part after the separator; the count is capped at maxdecimal, e.g.
+            // "1.2345" gives n4 and shows "1.2345".
+            var decimals = sNumber.Contains(decSeparator) ? sNumber.Split(decSeparator)[1].Length : 0;
 
-            decimals = decimals > 10 ? 10 : decimals;
+            decimals = decimals > maxdecimal ? maxdecimal : decimals;
 
             return string.Format("{0:n" + decimals.ToString() + "}", number);
         }
 
-        public static string FormatNumber(this decimal number, string decSeperator, bool removeZeroDecimals = false)
+        public static string FormatNumber(this decimal number, string decSeparator, bool removeZeroDecimals = false)
         {
             if (removeZeroDecimals)
             {
@@ -67,11 +65,11 @@ namespace ArabicCalculator
                 var newNumber = string.Format("{0:G29}", number);
                 if (number < 0)
                 {
-                    return FormatToMaxDecimals(decimal.Parse(FormatNegativeNumber(newNumber), NumberStyles.Float), decSeperator, 10);
+                    return FormatToMaxDecimals(decimal.Parse(FormatNegativeNumber(newNumber), NumberStyles.Float), decSeparator, 10);
                 }
-                return FormatToMaxDecimals(decimal.Parse(newNumber, NumberStyles.Float), decSeperator, 10);
+                return FormatToMaxDecimals(decimal.Parse(newNumber, NumberStyles.Float), decSeparator, 10);
             }
-            return FormatToMaxDecimals(number, decSeperator, 10);
+            return FormatToMaxDecimals(number, decSeparator, 10);
         }
 
         public static string ToEnglish(this string input)
@@ -106,8 +104,8 @@ namespace ArabicCalculator
             {
                 // Without a period, leading zeros are dropped, e.g. "007" becomes "7"; text that
                 // is not a number comes back as "0".
-                decimal.TryParse(input, out var m_dec);
-                return m_dec.ToString();
+                decimal.TryParse(input, out var value);
+                return value.ToString();
             }
             return input;
         }

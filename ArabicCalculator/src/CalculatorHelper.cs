@@ -6,13 +6,13 @@ namespace ArabicCalculator
     public static class CalculatorHelper
     {
         /// <summary>
-        /// Returns 0 with a message in dexception when the operation fails; an unknown operator
+        /// Returns 0 with a message in errorMessage when the operation fails; an unknown operator
         /// returns 0 with an empty message.
         /// </summary>
-        public static decimal Calculate(decimal value1, decimal value2, string mathOperator, out string dexception)
+        public static decimal Calculate(decimal value1, decimal value2, string mathOperator, out string errorMessage)
         {
             decimal result = 0;
-            dexception = "";
+            errorMessage = "";
 
             try
             {
@@ -36,18 +36,18 @@ namespace ArabicCalculator
                 }
             }
             catch (DivideByZeroException) {
-                dexception = "العالم كله💫";
+                errorMessage = "العالم كله💫";
                 return 0;
             }
 
             catch (OverflowException)
             {
-                dexception = "أبقيها بسيطة ";
+                errorMessage = "أبقيها بسيطة ";
                 return 0;
             }
             catch
             {
-                dexception = "لا أعرف ما حدث";
+                errorMessage = "لا أعرف ما حدث";
                 return 0;
             }
 
@@ -74,10 +74,10 @@ namespace ArabicCalculator
         {
             // newDate is added only when it is not in the list yet; a full list that already
             // holds it drops its first, oldest entry.
-            var splitedDate = tableOfDates.Split(',');
-            var datesCount = splitedDate.Length;
+            var dates = tableOfDates.Split(',');
+            var datesCount = dates.Length;
 
-            if (splitedDate.Where(x => x == newDate).Count() == 0)
+            if (dates.Where(x => x == newDate).Count() == 0)
             {
                 tableOfDates = Insert(newDate, tableOfDates);
             }
@@ -105,8 +105,8 @@ namespace ArabicCalculator
 
         public static string RemoveFirstItem(string tableOfItems)
         {
-            var splitedItems = tableOfItems.Split(',');
-            return string.Join(",", splitedItems.Skip(1));
+            var items = tableOfItems.Split(',');
+            return string.Join(",", items.Skip(1));
         }
     }
 }

@@ -29,7 +29,7 @@ namespace ArabicCalculator
             BindingContext = this;
             // The separator comes from the current culture and is used for all parsing and
             // display, so input and stored text must use the same culture.
-            DecSeperator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+            DecSeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
             // Runs through OnClear so the state starts at 0 rather than at the field's initial 1.
             OnClear(this, null);
             ConvertButtonsToArabic(grid_calc);
@@ -55,7 +55,7 @@ namespace ArabicCalculator
 
         private Services.Firebase firebaseEventTracker;
 
-        private string DecSeperator;
+        private string DecSeparator;
         private bool isInterstitialBusy;
 
         private void SetupAdmob()
@@ -98,16 +98,16 @@ namespace ArabicCalculator
 
                 IsInterstitialBusy = true;
 
-                CancellationTokenSource adMobCancellationToken = new CancellationTokenSource(7000);
+                CancellationTokenSource adMobTimeout = new CancellationTokenSource(7000);
 
                 Task.Run(() =>
                 {
-                    while (!adMobCancellationToken.Token.IsCancellationRequested)
+                    while (!adMobTimeout.Token.IsCancellationRequested)
                     {
                     }
 
                     IsInterstitialBusy = false;
-                }, adMobCancellationToken.Token);
+                }, adMobTimeout.Token);
             }
             catch (Exception ex)
             {
@@ -141,7 +141,7 @@ namespace ArabicCalculator
                 var currentVersion = VersionTracking.CurrentVersion;
                 if (version == currentVersion) return;
 
-                var mess = new MessageOptions
+                var message = new MessageOptions
                 {
                     Foreground = AppPreferences.CalcTheme == 1 ? Color.White : Color.Black,
                     Font = Font.OfSize("FARegular", 20),
@@ -155,15 +155,15 @@ namespace ArabicCalculator
                     Text = "تحديث",
                     Action = () => Task.CompletedTask
                 };
-                var action2 = new List<SnackBarActionOptions>
+                var actions = new List<SnackBarActionOptions>
                 {
                     action
                 };
 
                 var snack = new SnackBarOptions
                 {
-                    MessageOptions = mess,
-                    Actions = action2,
+                    MessageOptions = message,
+                    Actions = actions,
                     Duration = TimeSpan.FromMilliseconds(5000),
                     BackgroundColor = AppPreferences.CalcTheme == 1 ? Color.Black : Color.White,
                     IsRtl = true
@@ -248,10 +248,10 @@ namespace ArabicCalculator
         public async Task ShowMessageAsync(string text, int wait = 1500, Button btnToColor = null)
         {
             if (btnToColor != null) btnToColor.FontSize *= 1.5;
-            var _orgText = lblMemoryValueAR.Text;
+            var originalText = lblMemoryValueAR.Text;
             lblMemoryValueAR.Text = text;
             await Task.Delay(wait);
-            lblMemoryValueAR.Text = _orgText;
+            lblMemoryValueAR.Text = originalText;
             if (btnToColor != null) btnToColor.FontSize /= 1.5;
         }
 
@@ -306,7 +306,7 @@ namespace ArabicCalculator
             }
         }
 
-        private string MemoryValueAR => $"{NumeralHelper.ToArabic(NumeralHelper.FormatNumber(MemoryValueEN, DecSeperator, true))}";
+        private string MemoryValueAR => NumeralHelper.ToArabic(NumeralHelper.FormatNumber(MemoryValueEN, DecSeparator, true));
 
         private decimal MemoryValueEN
         {
@@ -319,7 +319,7 @@ namespace ArabicCalculator
                 // The setter also refreshes the memory label, so every assignment here updates the
                 // screen.
                 Preferences.Set("MemoryValueEN", value.ToString());
-                lblMemoryValueAR.Text = MemoryValueAR.ToString();
+                lblMemoryValueAR.Text = MemoryValueAR;
             }
         }
 
@@ -390,10 +390,9 @@ namespace ArabicCalculator
             if (CurrentState > 0) ArabicResult = "";
 
             CalcStatus = NumeralHelper.ForceLTR(NumeralHelper.ToArabic(NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(FirstNumber),
-                                                                     DecSeperator, true)));
+                                                                     DecSeparator, true)));
 
-            var inputValue = ((Button)sender).Text;
-            MathOperator = inputValue;
+            MathOperator = ((Button)sender).Text;
 
             UpdateOperatorOnscreen(MathOperator);
 
@@ -432,15 +431,15 @@ namespace ArabicCalculator
         public bool CurrentStateIsClear =>
             CurrentState == 0;
 
-        public bool BoardIsEmpty => string.IsNullOrEmpty(resultText.Text) ? true : false;
+        public bool BoardIsEmpty => string.IsNullOrEmpty(resultText.Text);
 
-        public bool ScreenIsEmpty => string.IsNullOrEmpty(ArabicResult) ? true : false;
+        public bool ScreenIsEmpty => string.IsNullOrEmpty(ArabicResult);
 
         public bool ScreenHasData => !ScreenIsEmpty;
 
-        private bool SecondNumberIsEmpty => string.IsNullOrEmpty(SecondNumber) ? true : false;
+        private bool SecondNumberIsEmpty => string.IsNullOrEmpty(SecondNumber);
 
-        private bool HasOperator => MathOperator != null ? true : false;
+        private bool HasOperator => MathOperator != null;
 
         /// <summary>
         /// Saving the theme also stores the top grid's current colour and passes it to the platform
@@ -529,7 +528,7 @@ namespace ArabicCalculator
         /// while an operator waits, and flipping the sign makes it 2, meaning the second number is
         /// now being typed.
         /// </summary>
-        private void ActivateCurentState(bool clearResult)
+        private void ActivateCurrentState(bool clearResult)
         {
             if (clearResult) resultText.Text = "";
 
@@ -563,19 +562,19 @@ namespace ArabicCalculator
             // "05".
             if (resultText.Text == "0" || CurrentState < 0)
             {
-                ActivateCurentState(true);
+                ActivateCurrentState(true);
             }
 
             resultText.Text += inputValue;
 
-            var __newResultValue = NumeralHelper.ParseZeros(resultText.Text);
+            var newResultValue = NumeralHelper.ParseZeros(resultText.Text);
 
-            UpdateValueNumber(__newResultValue);
+            UpdateValueNumber(newResultValue);
         }
 
         private void ResultText_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (BoardIsEmpty == true)
+            if (BoardIsEmpty)
             {
                 ArabicResult = "";
                 return;
@@ -584,33 +583,32 @@ namespace ArabicCalculator
             if (CurrentStateIsEqual)
             {
                 ArabicResult = NumeralHelper.ToArabic(NumeralHelper.FormatNumber(CurrentValue,
-                                                      DecSeperator, true));
+                                                      DecSeparator, true));
                 return;
             }
 
             // Without a separator, the whole value is reformatted as a number. With one, the
             // integer part is formatted and the fraction is kept as typed, so trailing zeros such
             // as "1.50" stay visible while the user types.
-            if (!resultText.Text.Contains(DecSeperator))
+            if (!resultText.Text.Contains(DecSeparator))
             {
-                var _tmpInput = CurrentValue;
-                ArabicResult = NumeralHelper.ToArabic(NumeralHelper.FormatNumber(_tmpInput, DecSeperator, false));
+                ArabicResult = NumeralHelper.ToArabic(NumeralHelper.FormatNumber(CurrentValue, DecSeparator, false));
             }
             else
             {
                 // Splits on the first character of the culture separator, which assumes that
                 // separator is a single character.
-                var __values = resultText.Text.Split(DecSeperator.ToCharArray()[0]);
+                var parts = resultText.Text.Split(DecSeparator.ToCharArray()[0]);
 
-                var __additional = NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(__values[0]), DecSeperator, false);
+                var integerPart = NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(parts[0]), DecSeparator, false);
 
-                __additional = NumeralHelper.ToArabic(__additional);
+                integerPart = NumeralHelper.ToArabic(integerPart);
 
-                var __result = NumeralHelper.ToArabic(__values[1]);
+                var fractionPart = NumeralHelper.ToArabic(parts[1]);
 
                 // The converted separator is wrapped in ForceLTR so the bidi algorithm keeps it
                 // between the integer and fraction digits in right-to-left text.
-                ArabicResult = $"{ __additional}{ NumeralHelper.ForceLTR(NumeralHelper.ToArabic(DecSeperator))}{ __result}";
+                ArabicResult = $"{integerPart}{NumeralHelper.ForceLTR(NumeralHelper.ToArabic(DecSeparator))}{fractionPart}";
             }
         }
 
@@ -625,30 +623,30 @@ namespace ArabicCalculator
 
             if (CurrentStateIsOperator)
             {
-                ActivateCurentState(true);
-                resultText.Text = $"{"0"}{DecSeperator}";
+                ActivateCurrentState(true);
+                resultText.Text = $"0{DecSeparator}";
                 return;
             }
 
-            if (!resultText.Text.Contains(DecSeperator) && !CurrentStateIsEqual)
+            if (!resultText.Text.Contains(DecSeparator) && !CurrentStateIsEqual)
             {
                 if (BoardIsEmpty)
-                    resultText.Text = $"{"0"}{DecSeperator}";
+                    resultText.Text = $"0{DecSeparator}";
                 else
-                    resultText.Text += $"{DecSeperator}";
+                    resultText.Text += DecSeparator;
                 return;
             }
 
             if (CurrentStateIsEqual)
             {
                 OnClear(sender, e);
-                resultText.Text = $"{0}{DecSeperator}";
+                resultText.Text = $"0{DecSeparator}";
                 return;
             }
         }
 
         /// <summary>
-        /// Deletes one character from the raw input. ActivateCurentState then returns to the
+        /// Deletes one character from the raw input. ActivateCurrentState then returns to the
         /// cleared state if nothing is left.
         /// </summary>
         private void OnBack(object sender, EventArgs e)
@@ -663,7 +661,7 @@ namespace ArabicCalculator
 
             UpdateValueNumber(result);
 
-            ActivateCurentState(false);
+            ActivateCurrentState(false);
         }
 
         private void OnPercent(object sender, EventArgs e)
@@ -714,25 +712,25 @@ namespace ArabicCalculator
 
                 UpdateOperatorOnscreen("=");
 
-                var _num1 = NumeralHelper.FormatNegativeNumber(NumeralHelper.ForceLTR(NumeralHelper.ToArabic(NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(FirstNumber), DecSeperator, true))), true);
-                var _num2 = NumeralHelper.FormatNegativeNumber(NumeralHelper.ForceLTR(NumeralHelper.ToArabic(NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(SecondNumber), DecSeperator, true))), true);
+                var num1 = NumeralHelper.FormatNegativeNumber(NumeralHelper.ForceLTR(NumeralHelper.ToArabic(NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(FirstNumber), DecSeparator, true))), true);
+                var num2 = NumeralHelper.FormatNegativeNumber(NumeralHelper.ForceLTR(NumeralHelper.ToArabic(NumeralHelper.FormatNumber(NumeralHelper.ToDecimal(SecondNumber), DecSeparator, true))), true);
 
                 if (!HasOperator)
-                    calcStatus = $"{_num1}";
+                    calcStatus = num1;
                 else
-                    calcStatus = $"{ _num1} { MathOperator} { _num2}";
+                    calcStatus = $"{num1} {MathOperator} {num2}";
 
                 CalcStatus = calcStatus;
             }
 
             var result = CalculatorHelper.Calculate(NumeralHelper.ToDecimal(FirstNumber),
-                                                  NumeralHelper.ToDecimal(SecondNumber), MathOperator, out string calcException);
+                                                  NumeralHelper.ToDecimal(SecondNumber), MathOperator, out string errorMessage);
 
             // An empty error string means success. Any text means Calculate failed and the result
             // value is not used.
-            if (calcException.Length <= 0)
+            if (errorMessage.Length <= 0)
             {
-                resultText.Text = NumeralHelper.FormatNumber(result, DecSeperator, true);
+                resultText.Text = NumeralHelper.FormatNumber(result, DecSeparator, true);
 
                 ResultText_TextChanged(sender, null);
 
@@ -751,9 +749,9 @@ namespace ArabicCalculator
                 CalcStatus = calcStatus;
 
                 // The leading spaces are part of the message as shown.
-                ArabicResult = "  " + calcException;
+                ArabicResult = "  " + errorMessage;
 
-                firebaseEventTracker.SendEvent(PageName, "Exception", calcException);
+                firebaseEventTracker.SendEvent(PageName, "Exception", errorMessage);
             }
 
             // This is set again because OnClear in the error branch resets the state to 0.
@@ -769,7 +767,7 @@ namespace ArabicCalculator
         {
             VibrateOnTouch();
 
-            CalcTheme = ThemeHelper.Swtich(CalcTheme);
+            CalcTheme = ThemeHelper.Switch(CalcTheme);
         }
 
         private void OnPlusMinus(object sender, EventArgs e)
@@ -779,9 +777,7 @@ namespace ArabicCalculator
             // Sign flipping is ignored while an operator is waiting or the input is empty or zero.
             if (resultText.Text == "0" || BoardIsEmpty || CurrentState < 0) return;
 
-            var _result = CurrentValue * -1;
-
-            var result = _result.ToString();
+            var result = (CurrentValue * -1).ToString();
 
             UpdateValueNumber(result);
         }

@@ -8,7 +8,7 @@ namespace ArabicCalculator.Helper
         /// <summary>
         /// Applies the other theme to the app and returns it; theme-bound colours follow at once.
         /// </summary>
-        public static AppTheme Swtich(AppTheme theme)
+        public static AppTheme Switch(AppTheme theme)
         {
             var other = theme == AppTheme.Dark ? AppTheme.Light : AppTheme.Dark;
             Application.Current.UserAppTheme = (OSAppTheme)other;

@@ -8,7 +8,7 @@ namespace ArabicCalculator.Services
     /// </summary>
     public interface IStatusBar
     {
-        void SetColor(string hexColor , AppTheme oSAppTheme);
-        void SetColor(Xamarin.Forms.Color Color, AppTheme oSAppTheme);
+        void SetColor(string hexColor , AppTheme appTheme);
+        void SetColor(Xamarin.Forms.Color color, AppTheme appTheme);
     }
 }
